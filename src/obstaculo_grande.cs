@@ -32,7 +32,7 @@ public void variacion(){
   if(rotarSegunOrientacion){
   // Random.Range on ints gives 0–99, so 51–99 (49 in 100) keep the rotation and 0–50 (51 in 100)
   // turn it 180 degrees.
-  Quaternion nuevaRotacion= variacion>50?Quaternion.identity:Quaternion.Euler(0f,180,0f);
+  Quaternion nuevaRotacion= variacion>50?cachedTransform.rotation:cachedTransform.rotation*Quaternion.Euler(0f,180,0f);
   cachedTransform.rotation=nuevaRotacion;
   }
 }

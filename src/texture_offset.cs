@@ -22,8 +22,9 @@ public float delay=0.1f;
 		float val=offsetX+=Time.deltaTime*delay;
 		if(offsetX>delay){
 		mesh.material.mainTextureOffset=Vector2.zero;
-		}
+		}else{
 		mesh.material.mainTextureOffset=new Vector2(val,0);
+		}
 	
 	}
 }

@@ -253,6 +253,9 @@ public struct Quaternion {
 		double cx=Math.Cos(x*h),sx=Math.Sin(x*h),cy=Math.Cos(y*h),sy=Math.Sin(y*h),cz=Math.Cos(z*h),sz=Math.Sin(z*h);
 		return new Quaternion((float)(cy*sx*cz+sy*cx*sz),(float)(sy*cx*cz-cy*sx*sz),(float)(cy*cx*sz-sy*sx*cz),(float)(cy*cx*cz+sy*sx*sz));
 	}
+	public static Quaternion operator*(Quaternion a,Quaternion b){
+		return new Quaternion(a.w*b.x+a.x*b.w+a.y*b.z-a.z*b.y,a.w*b.y+a.y*b.w+a.z*b.x-a.x*b.z,a.w*b.z+a.z*b.w+a.x*b.y-a.y*b.x,a.w*b.w-a.x*b.x-a.y*b.y-a.z*b.z);
+	}
 	public static Vector3 operator*(Quaternion q,Vector3 v){
 		Vector3 u=new Vector3(q.x,q.y,q.z);
 		Vector3 t=Cross(u,v)*2;

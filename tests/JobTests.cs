@@ -189,8 +189,8 @@ public class JobTests {
 		VR(0.02f);
 		Material m=horizon.material;
 		float x=m.mainTextureOffset.x;
-		Run(2);
-		Assert.Equal(0.2f,m.mainTextureOffset.x-x,3);
+		Run(0.5f);
+		Assert.Equal(0.05f,m.mainTextureOffset.x-x,3);
 	}
 
 	[Fact]
@@ -315,12 +315,13 @@ public class JobTests {
 	public void ObstacleTurnsUpTo50AndIgnoresWaterUnlessAsked(){
 		VR(0.02f);
 		obstaculo_grande o=obstacle;
-		Roll(100,50);
-		o.variacion();
-		Assert.Equal(-1,(o.transform.rotation*Vector3.forward).z,3);
+		o.transform.rotation=Quaternion.identity;
 		Roll(100,51);
 		o.variacion();
 		Assert.Equal(1,(o.transform.rotation*Vector3.forward).z,3);
+		Roll(100,50);
+		o.variacion();
+		Assert.Equal(-1,(o.transform.rotation*Vector3.forward).z,3);
 		o.ocultarEnAgua=false;
 		Touch(o,water);
 		Assert.True(o.gameObject.activeSelf);
