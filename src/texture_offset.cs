@@ -15,15 +15,13 @@ public float delay=0.1f;
 	
 	// Update is called once per frame
 	void Update () {
-		float offsetX=mesh.material.mainTextureOffset.x;
-		// The += also writes offsetX, so val and offsetX both hold the new offset, delay units per
-		// second past the old one. With delay 0.1 at 60 frames per second, each frame adds about
-		// 0.0017.
-		float val=offsetX+=Time.deltaTime*delay;
+		// The new offset is delay units per second past the old one. With delay 0.1 at 60 frames
+		// per second, each frame adds about 0.0017.
+		float offsetX=mesh.material.mainTextureOffset.x+Time.deltaTime*delay;
 		if(offsetX>delay){
 		mesh.material.mainTextureOffset=Vector2.zero;
 		}else{
-		mesh.material.mainTextureOffset=new Vector2(val,0);
+		mesh.material.mainTextureOffset=new Vector2(offsetX,0);
 		}
 	
 	}
