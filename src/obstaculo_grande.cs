@@ -26,14 +26,12 @@ public bool ocultarEnAgua;
 		variacion();
 	}
 public void variacion(){
-  int variacion;
-  variacion=Random.Range(0,100);
+  int variacion=Random.Range(0,100);
 
   if(rotarSegunOrientacion){
   // Random.Range on ints gives 0–99, so 51–99 (49 in 100) keep the rotation and 0–50 (51 in 100)
   // turn it 180 degrees.
-  Quaternion nuevaRotacion= variacion>50?cachedTransform.rotation:cachedTransform.rotation*Quaternion.Euler(0f,180,0f);
-  cachedTransform.rotation=nuevaRotacion;
+  cachedTransform.rotation= variacion>50?cachedTransform.rotation:cachedTransform.rotation*Quaternion.Euler(0f,180,0f);
   }
 }
 
