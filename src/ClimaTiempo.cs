@@ -47,14 +47,14 @@ public class ClimaTiempo : MonoBehaviour {
 		// 280 slots, 10 units apart from z=50, so the last one is at z=2840. Slots 31–49, 91–119
 		// and 161–189 stay empty.
 		for(int i=0;i<280;i++){
-			bool Variable= true;
+			bool hayMoneda= true;
 			
 			if((i > 30 && i< 50 )||( i > 90 && i < 120) || ( i > 160 && i < 190)){
-				Variable=false;
+				hayMoneda=false;
 			}
 									
-			if(Variable){
-				Transform coin= Instantiate(monedas[UnityEngine.Random.Range(0,monedas.Length)],Vector3.zero,Quaternion.identity) as Transform;
+			if(hayMoneda){
+				Transform coin= Instantiate(monedas[Random.Range(0,monedas.Length)],Vector3.zero,Quaternion.identity) as Transform;
 				Vector3 temp=coin.position;
 				temp.x=PosAnterior;
 				temp.y=1;

@@ -21,10 +21,10 @@ void Update () {
 if(find){
 find=false;
 colliders.Clear();
-Collider[] par=FindObjectsOfType(typeof(Collider)) as Collider[];
-for(int i=0;i<par.Length;i++){
+Collider[] encontrados=FindObjectsOfType(typeof(Collider)) as Collider[];
+for(int i=0;i<encontrados.Length;i++){
 // An object with two colliders is added twice, so each entry below removes one of them.
-colliders.Add(par[i].gameObject);
+colliders.Add(encontrados[i].gameObject);
 }
 
 

@@ -9,7 +9,7 @@ public float velocidad;
 public Transform[] zapatosAgua;//tenis o zapatillas o botas si hay agua
 private bool unico;
 private bool mover;
-private int posicion=1;
+private int direccion=1;
 public bool puedeAdelantar;//si está en true el personaje puede adelantarse al jugador, sino se queda atrás
 
 	void Awake () {
@@ -100,14 +100,14 @@ public bool puedeAdelantar;//si está en true el personaje puede adelantarse al 
 	// Goes ahead until local z passes 20, drops back below -10, then stops and waits for the next
 	// roll.
 	if(transform.localPosition.z>20){
-	posicion=-1;	
+	direccion=-1;	
 
 	}else if(transform.localPosition.z<-10){
-	posicion=1;
+	direccion=1;
 	mover=false;
 
 	}
-	transform.Translate(Vector3.forward*Time.deltaTime*5*posicion);
+	transform.Translate(Vector3.forward*Time.deltaTime*5*direccion);
 
 	}
 		
