@@ -3,7 +3,7 @@ using VacuumShaders.CurvedWorld;
 using Xunit;
 using static Scenes;
 
-// One test a job of ../shared/jobs.md on the scenes that the example builds, then the rules the jobs rest on.
+// One test a job on the scenes that the example builds, then the rules the jobs rest on.
 // All in one class, so they run one at a time: the engine's state is static.
 public class JobTests {
 	static CurvedWorld_GlobalController CW{get{return CurvedWorld_GlobalController.get;}}
@@ -28,7 +28,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job01_CoinTrack(){
+	public void CoinTrack(){
 		VR(0.02f);
 		int coins=0,teletons=0;
 		foreach(Collider c in Colliders()){
@@ -43,7 +43,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job02_RunStartAndPlayerRun(){
+	public void RunStartAndPlayerRun(){
 		ClimaTiempo clima=VR(0.02f);
 		Transform me=player.transform;
 		Assert.Equal(1,CW._V_CW_Fog_Density_GLOBAL);
@@ -62,7 +62,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job03_CoinPickupAndNamedSounds(){
+	public void CoinPickupAndNamedSounds(){
 		ClimaTiempo clima=VR(5.1f);
 		Collider coin=Coin("COIN",0);
 		Collider teleton=Coin("TELETON",coin.transform.position.x);
@@ -85,7 +85,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job04_CurveAndSpeedChange(){
+	public void CurveAndSpeedChange(){
 		VR(5.1f);
 		Touch(curve,player);
 		Assert.Equal(20,player.velocidad);
@@ -95,7 +95,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job05_ZoneChangeAndFinish(){
+	public void ZoneChangeAndFinish(){
 		ClimaTiempo clima=VR(5.1f);
 		Touch(zones[0],player);
 		Assert.Equal(1,clima.zona);
@@ -116,7 +116,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job06_Snow(){
+	public void Snow(){
 		ClimaTiempo clima=VR(0.1f);
 		Assert.False(clima.nieve.gameObject.activeSelf);
 		for(int i=0;i<3;i++){Touch(zones[i],player);}
@@ -128,7 +128,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job07_BackToTheIntro(){
+	public void BackToTheIntro(){
 		VR(5.1f);
 		Touch(zones[3],player);
 		Input.touchCount=1;
@@ -136,7 +136,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job08_CpuRunner(){
+	public void CpuRunner(){
 		VR(0.02f);
 		cpu.puedeAdelantar=false;
 		Transform runner=cpu.transform;
@@ -158,7 +158,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job09_Obstacle(){
+	public void Obstacle(){
 		VR(0.02f);
 		obstaculo_grande o=obstacle;
 		Assert.Equal("roca",o.obstaculo.name);
@@ -170,7 +170,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_WaterAnimation(){
+	public void WaterAnimation(){
 		VR(0.02f);
 		Material m=water.material;
 		Assert.Equal("agua0",m.mainTexture.name);
@@ -185,7 +185,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11_HorizonScroll(){
+	public void HorizonScroll(){
 		VR(0.02f);
 		Material m=horizon.material;
 		float x=m.mainTextureOffset.x;
@@ -194,7 +194,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job12_ColliderEraser(){
+	public void ColliderEraser(){
 		VR(0.02f);
 		int before=Colliders().Length;
 		eraser.find=true;
@@ -209,14 +209,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job13_IntroLoader(){
+	public void IntroLoader(){
 		Load("VR_INTRO");
 		Assert.Equal("VR",RunToNextLevel());
 		Assert.Equal(2,Time.timeSinceLevelLoad,2);
 	}
 
 	[Fact]
-	public void Job14_IntroVideo(){
+	public void IntroVideo(){
 		Screen.width=5120;
 		Screen.height=2880;
 		Load("VIDEO");
@@ -228,7 +228,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job15_EscapeQuits(){
+	public void EscapeQuits(){
 		VR(0.02f);
 		Application.quit=false;
 		Input.keys.Add(KeyCode.Escape);
